@@ -99,7 +99,7 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             {
                 // Looked up with Contains, so the first file whose name includes this text is
                 // taken.
-                int IdPicture = GetPictureByName(item[ComonFile.FirstName].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
+                int IdPicture = GetPictureByName(item[ComonFile.Title].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
                 SPWeb SpWeb = GetWeb();
                 if (IdPicture != -1)
                 {
@@ -205,7 +205,7 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             SPListItem item = GetItemInListByID(empID);
             if (item != null)
             {
-                int IdPicture = GetPictureByName(item[ComonFile.FirstName].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
+                int IdPicture = GetPictureByName(item[ComonFile.Title].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
                 SPWeb SpWeb = GetWeb();
                 if (IdPicture != -1)
                 {

@@ -241,6 +241,7 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             SPListItem item = GetItemInListByID(emp.ID);
             if (item != null)
             {
+                string oldPicture = item["Title"].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString();
                 item[ComonFile.Title] = emp.FirstName;
                 item[ComonFile.LastName] = emp.LastName;
                 item[ComonFile.JobTitle] = emp.JobTitle;
@@ -259,9 +260,9 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
                 {
                     SPWeb web = GetWeb();
                     SPList listPicture = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer");
-                    // The old photo is found by the stored names, before the new names in the file
-                    // name below take effect.
-                    int idPicture = GetPictureByName(item["Title"].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
+                    // The old photo is found by the names stored before this update; the fields
+                    // above already hold the new ones.
+                    int idPicture = GetPictureByName(oldPicture);
                     if (idPicture != -1)
                     {
                         listPicture.Items.DeleteItemById(idPicture);

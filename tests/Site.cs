@@ -95,6 +95,7 @@ namespace DORDATIA.Galdefen.NewComers.Tests
             IDictionary<string, string> changes = null, string photoName = "", byte[] photo = null)
         {
             MultipartFormDataContent form = new MultipartFormDataContent();
+            changes = changes ?? new Dictionary<string, string>();
             foreach (KeyValuePair<string, string> field in Fields(html))
             {
                 string value = field.Value;
@@ -102,7 +103,7 @@ namespace DORDATIA.Galdefen.NewComers.Tests
                     value = Regex.Match(WebUtility.HtmlDecode(html), @"[\w$]*\$" + target + @"\b").Value;
                 else if (field.Key == "__EVENTARGUMENT")
                     value = argument;
-                foreach (KeyValuePair<string, string> change in changes ?? new Dictionary<string, string>())
+                foreach (KeyValuePair<string, string> change in changes)
                     if (field.Key.EndsWith("$" + change.Key))
                         value = change.Value;
                 Add(form, new ByteArrayContent(Encoding.UTF8.GetBytes(value)), field.Key, null);

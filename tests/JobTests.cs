@@ -42,7 +42,8 @@ namespace DORDATIA.Galdefen.NewComers.Tests
         [Fact]
         public void AllNewcomersNewestFirstPagedWithEditLinksForHROnly()
         {
-            for (int i = 0; i < 10; i++)
+            // More than the 30 items a page of the list's default view shows.
+            for (int i = 0; i < 31; i++)
                 Add("Paging" + i, "Row", startDate: new DateTime(2001, 1, 1).AddDays(i).ToString("yyyy-MM-dd"));
             Add("NoDate", "Row", startDate: "");
             string query = "?page=allnewcomer";
@@ -58,7 +59,7 @@ namespace DORDATIA.Galdefen.NewComers.Tests
             }
             Assert.True(page > 2);
             Assert.DoesNotContain("page=newcomerinfomation", pages);
-            for (int i = 9; i > 0; i--)
+            for (int i = 30; i > 0; i--)
                 Assert.True(pages.IndexOf("<td>Paging" + i + "</td>") < pages.IndexOf("<td>Paging" + (i - 1) + "</td>"));
             Assert.True(pages.IndexOf("<td>Paging0</td>") < pages.IndexOf("<td>NoDate</td>"));
             Assert.Matches("(?s)<td>NoDate</td>(?:(?!</tr>).)*_lbStartDate[^\"]*\"></span>", pages);

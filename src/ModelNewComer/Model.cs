@@ -137,9 +137,9 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
         {
             if (list == null)
                 throw new System.ArgumentNullException("argument must not be null");
-            // Building the query on the default view keeps that view's settings for the fields it
-            // returns.
-            SPQuery SpQuery = new SPQuery(list.DefaultView);
+            // Not built on the default view, whose row limit would return only its first page of
+            // items.
+            SPQuery SpQuery = new SPQuery();
             SpQuery.Query = query;
 
             return list.GetItems(SpQuery);

@@ -50,8 +50,8 @@ namespace Microsoft.SharePoint
         }
 
         /// <summary>
-        /// Evaluates the Where (Eq or Contains on one field) and OrderBy (one field) of the query;
-        /// an item without the ordering field sorts lowest.
+        /// Evaluates the Where (Eq or Contains on one field) and OrderBy (one field) of the query,
+        /// then its row limit; an item without the ordering field sorts lowest.
         /// </summary>
         public SPListItemCollection GetItems(SPQuery query)
         {
@@ -80,6 +80,8 @@ namespace Microsoft.SharePoint
                 else
                     found = found.OrderBy(item => item[field], Comparer<object>.Default).ToList();
             }
+            if (query.RowLimit != 0)
+                found = found.Take((int)query.RowLimit).ToList();
             return new SPListItemCollection(this, found);
         }
 
@@ -120,17 +122,37 @@ namespace Microsoft.SharePoint
         }
     }
 
+    /// <summary>
+    /// A list's default view, which shows 30 items a page.
+    /// </summary>
     public class SPView
     {
+        internal uint RowLimit
+        {
+            get { return 30; }
+        }
     }
 
     public class SPQuery
     {
-        public SPQuery(SPView view)
+        public SPQuery()
         {
         }
 
+        /// <summary>
+        /// Takes the view's row limit, as SharePoint does.
+        /// </summary>
+        public SPQuery(SPView view)
+        {
+            RowLimit = view.RowLimit;
+        }
+
         public string Query { get; set; }
+
+        /// <summary>
+        /// The most items a query returns; 0 means no limit.
+        /// </summary>
+        internal uint RowLimit { get; set; }
     }
 
     public class SPListItem

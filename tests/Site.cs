@@ -71,7 +71,7 @@ namespace DORDATIA.Galdefen.NewComers.Tests
             HttpRequestMessage request = new HttpRequestMessage(method, url);
             request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.ASCII.GetBytes(user + ":" + user)));
             request.Content = content;
-            return client.SendAsync(request).Result;
+            return client.SendAsync(request).GetAwaiter().GetResult();
         }
 
         /// <summary>

@@ -13,10 +13,11 @@ namespace DORDATIA.Galdefen.NewComers.Tests
     /// One test a job, over HTTP against the started example site; "hr" is in the HR group,
     /// "staff" is not.
     /// </summary>
+    [Collection("Site")]
     public class JobTests : IClassFixture<Site>
     {
-        private static readonly byte[] PhotoA = Encoding.ASCII.GetBytes("photo A");
-        private static readonly byte[] PhotoB = Encoding.ASCII.GetBytes("photo B");
+        internal static readonly byte[] PhotoA = Encoding.ASCII.GetBytes("photo A");
+        internal static readonly byte[] PhotoB = Encoding.ASCII.GetBytes("photo B");
         // Each newcomer added without a given date starts a day after the one before, so it is
         // the newest and shows on the first page.
         private static DateTime nextStart = new DateTime(2100, 1, 1);
@@ -173,7 +174,7 @@ namespace DORDATIA.Galdefen.NewComers.Tests
         /// Adds a newcomer as hr through the insert form, and returns its ID from the edit links of
         /// the list's first page, or -1 when it isn't there.
         /// </summary>
-        private int Add(string first, string last, string photoName = "", byte[] photo = null, string startDate = null)
+        internal int Add(string first, string last, string photoName = "", byte[] photo = null, string startDate = null)
         {
             if (startDate == null)
             {
@@ -191,7 +192,7 @@ namespace DORDATIA.Galdefen.NewComers.Tests
             return row.Success ? int.Parse(row.Groups[1].Value) : -1;
         }
 
-        private static void AssertBackOnList(HttpResponseMessage response)
+        internal static void AssertBackOnList(HttpResponseMessage response)
         {
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             Assert.Equal(Site.Page + "?page=allnewcomer", response.Headers.Location.ToString());
@@ -215,7 +216,7 @@ namespace DORDATIA.Galdefen.NewComers.Tests
         /// <summary>
         /// The photo's bytes as the site serves them, or null when it is not found.
         /// </summary>
-        private byte[] Photo(string fileName)
+        internal byte[] Photo(string fileName)
         {
             HttpResponseMessage response = site.Send("staff", HttpMethod.Get, PhotoUrl(fileName), null);
             return response.StatusCode == HttpStatusCode.NotFound ? null : response.Content.ReadAsByteArrayAsync().Result;

@@ -97,8 +97,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             SPListItem item = GetItemInListByID(empID);
             if (item != null)
             {
-                // Looked up with Contains, so the first file whose name includes this text is
-                // taken.
                 int IdPicture = GetPictureByName(item[ComonFile.Title].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
                 SPWeb SpWeb = GetWeb();
                 if (IdPicture != -1)
@@ -182,7 +180,7 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             return u;
         }
         /// <summary>
-        /// Returns the ID of the first file whose name contains the text, or -1 when none does.
+        /// Returns the ID of the file named with the text and any extension, or -1 when none is.
         /// </summary>
         private int GetPictureByName(string pictureName)
         {
@@ -191,10 +189,14 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             // The name is escaped so characters such as & or < do not break the CAML XML.
             string qry = "<Where><Contains><FieldRef Name='FileLeafRef' /><Value Type='File'>" + System.Security.SecurityElement.Escape(pictureName) + "</Value></Contains></Where>";
             SPListItemCollection SpListItemCollection = QueryOnList(list, qry);
-            if (SpListItemCollection.Count != 0)
-                return SpListItemCollection[0].ID;
-            else
-                return -1;
+            // Contains also finds longer names, such as "AnnaSmith12.jpg" for "AnnaSmith1".
+            foreach (SPListItem file in SpListItemCollection)
+            {
+                string name = file["FileLeafRef"].ToString();
+                if (name == pictureName || Path.GetFileNameWithoutExtension(name) == pictureName)
+                    return file.ID;
+            }
+            return -1;
         }
         /// <summary>
         /// Deletes the photo file and empties the entry's photo link; returns -1 if the entry does

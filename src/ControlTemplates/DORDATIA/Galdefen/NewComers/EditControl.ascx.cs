@@ -239,8 +239,9 @@ namespace DORDATIA.Galdefen.NewComers.ControlTemplates.DORDATIA.Galdefen.NewCome
         protected void _btUpdate_Click1(object sender, EventArgs e)
         {
             // Checked again on the server because hiding the buttons alone does not stop a posted
-            // event.
-            if (!IsHR())
+            // event; invalid input, such as a start date that is not a date, shows the validators'
+            // messages instead of being saved.
+            if (!IsHR() || !Page.IsValid)
             {
                 return;
             }

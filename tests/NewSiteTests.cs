@@ -25,9 +25,8 @@ namespace DORDATIA.Galdefen.NewComers.Tests
             string query = "?page=newcomerinfomation&value=1";
             site.PostBack("hr", query, site.Get("hr", query), "_btDeletePicture");
             // "AnnaSmith1", the first one's photo name without extension, is part of "AnnaSmith10.png".
-            int id = 1;
-            while (id < 10)
-                id = jobs.Add("Anna", "Smith", "anna.png", JobTests.PhotoB);
+            for (int id = 2; id <= 10; id++)
+                Assert.Equal(id, jobs.Add("Anna", "Smith", "anna.png", JobTests.PhotoB));
             JobTests.AssertBackOnList(site.PostBack("hr", query, site.Get("hr", query), "_btDelete"));
             Assert.Equal(JobTests.PhotoB, jobs.Photo("AnnaSmith10.png"));
         }

@@ -17,7 +17,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
         /// </summary>
         public List<NewComer> SelectAllNewComer()
         {
-            SPWeb SpWeb = GetWeb();
             SPList list = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/NewComerList");
             // The sort comes from this OrderBy element; the Query element is empty, so no filter
             // is applied.
@@ -40,8 +39,7 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             SPListItem item = GetItemInListByID(empID);
             if (item != null)
             {
-                NewComer NewComer = CopyFromItem(item);
-                return NewComer;
+                return CopyFromItem(item);
             }
             return null;
         }
@@ -53,7 +51,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
         {
             if (emp == null)
                 throw new System.ArgumentNullException("argument must not be null");
-            SPWeb SpWeb = GetWeb();
             SPList list = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/NewComerList");
 
             SPListItem item = list.AddItem();
@@ -98,7 +95,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             if (item != null)
             {
                 int IdPicture = GetPictureByName(item[ComonFile.Title].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
-                SPWeb SpWeb = GetWeb();
                 if (IdPicture != -1)
                 {
                     SPList listPicture = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer");
@@ -118,7 +114,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
         /// </summary>
         private SPListItem GetItemInListByID(int empID)
         {
-            SPWeb SpWeb = GetWeb();
             SPList list = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/NewComerList");
             string qry = "<Where><Eq><FieldRef Name='ID' /><Value Type='Counter'>" + empID.ToString() + "</Value></Eq></Where>";
             SPListItemCollection SpListItemCollection = QueryOnList(list, qry);
@@ -184,7 +179,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
         /// </summary>
         private int GetPictureByName(string pictureName)
         {
-            SPWeb SpWeb = GetWeb();
             SPList list = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer");
             // The name is escaped so characters such as & or < do not break the CAML XML.
             string qry = "<Where><Contains><FieldRef Name='FileLeafRef' /><Value Type='File'>" + System.Security.SecurityElement.Escape(pictureName) + "</Value></Contains></Where>";
@@ -208,7 +202,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             if (item != null)
             {
                 int IdPicture = GetPictureByName(item[ComonFile.Title].ToString() + item[ComonFile.LastName].ToString() + item.ID.ToString());
-                SPWeb SpWeb = GetWeb();
                 if (IdPicture != -1)
                 {
                     SPList listPicture = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer");
@@ -223,11 +216,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
                 return item.ID;
             }
             return -1;
-        }
-        private static SPWeb GetWeb()
-        {
-            SPWeb spWeb = SPContext.Current.Web;
-            return spWeb;
         }
         #endregion
         #region Update
@@ -260,7 +248,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
 
                 if (emp.PictureContent != null && emp.PictureUrl != "")
                 {
-                    SPWeb web = GetWeb();
                     SPList listPicture = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer");
                     // The old photo is found by the names stored before this update; the fields
                     // above already hold the new ones.
@@ -289,8 +276,6 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             if (fName == "" || pictureContent == null)
                 throw new System.ArgumentNullException("argument must not be null");
 
-            SPWeb SpWeb = GetWeb();
-            SPList list = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/NewComerList");
             SPListItem item = GetItemInListByID(empID);
             if (item != null)
             {

@@ -70,15 +70,15 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             item.Update();
 
             SPList listPicture = GetList(SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer");
-            string ex = Path.GetExtension(emp.PictureUrl);
+            string extension = Path.GetExtension(emp.PictureUrl);
             // For example Anna, Smith, ID 12 and a .jpg source give "AnnaSmith12.jpg"; delete and
             // update find the photo again by this name without the extension.
-            string fileName = emp.FirstName + emp.LastName + item.ID.ToString() + ex;
+            string fileName = emp.FirstName + emp.LastName + item.ID.ToString() + extension;
             listPicture.RootFolder.Files.Add(fileName, emp.PictureContent);
-            string ss = SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer/" + fileName;
+            string pictureUrl = SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer/" + fileName;
 
             SPFieldUrlValue value = new SPFieldUrlValue();
-            value.Url = ss;
+            value.Url = pictureUrl;
 
             item[ComonFile.Picture] = value;
             item.Update();
@@ -151,28 +151,28 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
             if (item == null)
                 throw new System.ArgumentNullException("argument must not be null");
 
-            NewComer u = new NewComer();
-            u.ID = item.ID;
-            u.FirstName = item[ComonFile.Title].ToString();
-            u.LastName = item[ComonFile.LastName].ToString();
-            u.JobTitle = CheckNullValue(item[ComonFile.JobTitle]);
+            NewComer newcomer = new NewComer();
+            newcomer.ID = item.ID;
+            newcomer.FirstName = item[ComonFile.Title].ToString();
+            newcomer.LastName = item[ComonFile.LastName].ToString();
+            newcomer.JobTitle = CheckNullValue(item[ComonFile.JobTitle]);
             if (item[ComonFile.Picture] == null)
-                u.PictureUrl = "";
+                newcomer.PictureUrl = "";
             else
             {
                 SPFieldUrlValue url = new SPFieldUrlValue(item[ComonFile.Picture].ToString());
-                u.PictureUrl = url.Url;
+                newcomer.PictureUrl = url.Url;
             }
 
-            u.Project = CheckNullValue(item[ComonFile.Project]);
-            u.ReportTo = CheckNullValue(item[ComonFile.ReportTo]);
-            u.Skill = CheckNullValue(item[ComonFile.Skill]);
-            u.Source = CheckNullValue(item[ComonFile.Source]);
+            newcomer.Project = CheckNullValue(item[ComonFile.Project]);
+            newcomer.ReportTo = CheckNullValue(item[ComonFile.ReportTo]);
+            newcomer.Skill = CheckNullValue(item[ComonFile.Skill]);
+            newcomer.Source = CheckNullValue(item[ComonFile.Source]);
             // Convert.ToDateTime turns a null start date into DateTime.MinValue, the same value
             // that means no date on save.
-            u.StartDate = System.Convert.ToDateTime(item[ComonFile.StartDate]);
+            newcomer.StartDate = System.Convert.ToDateTime(item[ComonFile.StartDate]);
 
-            return u;
+            return newcomer;
         }
         /// <summary>
         /// Returns the ID of the file named with the text and any extension, or -1 when none is.
@@ -256,11 +256,11 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
                     {
                         listPicture.Items.DeleteItemById(idPicture);
                     }
-                    string ex = Path.GetExtension(emp.PictureUrl);
-                    string fileName = emp.FirstName + emp.LastName + item.ID.ToString() + ex;
+                    string extension = Path.GetExtension(emp.PictureUrl);
+                    string fileName = emp.FirstName + emp.LastName + item.ID.ToString() + extension;
                     listPicture.RootFolder.Files.Add(fileName, emp.PictureContent);
-                    string ss = SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer/" + fileName;
-                    item[ComonFile.Picture] = ss;
+                    string pictureUrl = SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer/" + fileName;
+                    item[ComonFile.Picture] = pictureUrl;
                     item.Update();
                 }
                 return item.ID;
@@ -287,14 +287,14 @@ namespace DORDATIA.Galdefen.NewComers.ModelNewComer
                 {
                     listPicture.Items.DeleteItemById(IdPicture);
                 }
-                string ex = Path.GetExtension(fName);
+                string extension = Path.GetExtension(fName);
 
-                string fileName = stringPicture + ex;
+                string fileName = stringPicture + extension;
                 listPicture.RootFolder.Files.Add(fileName, pictureContent);
-                string ss = SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer/" + fileName;
+                string pictureUrl = SPContext.Current.Site.Url.ToString() + "/Lists/PictureNewComer/" + fileName;
 
                 SPFieldUrlValue value = new SPFieldUrlValue();
-                value.Url = ss;
+                value.Url = pictureUrl;
 
                 item[ComonFile.Picture] = value;
                 item.Update();

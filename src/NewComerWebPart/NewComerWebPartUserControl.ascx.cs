@@ -30,23 +30,23 @@ namespace DORDATIA.Galdefen.NewComers.NewComerWebPart
             // The "page" parameter picks the child control; a missing or unknown value falls back
             // to the default control.
             string page = Request.QueryString["page"];
-            string temp = string.Empty;
+            string controlName = string.Empty;
             switch (page)
             {
                 case "newcomerinfomation":
-                    temp = "EditControl.ascx";
+                    controlName = "EditControl.ascx";
                     break;
                 case "allnewcomer":
-                    temp = "AllNewComers.ascx";
+                    controlName = "AllNewComers.ascx";
                     break;
                 default:
-                    temp = "defaultNewComer.ascx";
+                    controlName = "defaultNewComer.ascx";
                     break;
             }
             // Loaded on every request, postbacks included, so the child control's events can still
             // be raised.
-            Control tomlControl = LoadControl("~/_controltemplates/DORDATIA.Galdefen.NewComers/" + temp);
-            PanelMain.Controls.Add(tomlControl);
+            Control control = LoadControl("~/_controltemplates/DORDATIA.Galdefen.NewComers/" + controlName);
+            PanelMain.Controls.Add(control);
             
         }
 

@@ -83,11 +83,11 @@ namespace DORDATIA.Galdefen.NewComers.ControlTemplates.DORDATIA.Galdefen.NewCome
         /// <returns></returns>
         private string GetCurrentAbsoluteUrl()
         {
-            string temp = System.Web.HttpContext.Current.Request.Url.AbsoluteUri;
+            string currentUrl = System.Web.HttpContext.Current.Request.Url.AbsoluteUri;
             // Assumes the URL has a query string; the page is only reached through links carrying
             // "page" and "value".
-            int index = temp.IndexOf("?");
-            return temp.Substring(0, index) + "?page=allnewcomer";      
+            int index = currentUrl.IndexOf("?");
+            return currentUrl.Substring(0, index) + "?page=allnewcomer";      
         }
 
         protected int InsertNewComer()
